@@ -1,0 +1,2 @@
+[System.Serializable]
+public enum MenuState {Main, Credits, LevelSelect};

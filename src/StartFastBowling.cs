@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StartFastBowling : MonoBehaviour {
+	
+	public void Update (){
+		
+	}
+	
+	
+	public void OnTriggerEnter(Collider other){
+		if(other.gameObject.tag == "Player"){
+			((Rollins)other.GetComponent(typeof(Rollins))).beginFastBowling ();
+			audio.Play();
+		}
+	}
+}
