@@ -26,6 +26,12 @@ public class Menu : MonoBehaviour
 	
 	private bool locked;
 	
+	public void Start()
+	{
+		levelCont = GameObject.Find("Level Controller");
+		scoreCont = GameObject.Find("Scores");
+	}
+	
 	public void OnGUI()
 	{
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width/nativeX, Screen.height/nativeY, 1)); 

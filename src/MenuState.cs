@@ -1,2 +1,0 @@
-[System.Serializable]
-public enum MenuState {Main, Credits, LevelSelect};
