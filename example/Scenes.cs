@@ -127,7 +127,7 @@ public static class Scenes
 		r.bigFont = bigFont;
 		r.rollinsIcon = new Texture2D("rollins icon");
 		// The script's default of 1 would barely move the ball; this rolls it at about 5 a second.
-		r.rollForce = 500;
+		r.rollForce = 1000;
 		ball.AddComponent<InitialSpawn>().target = spawn.transform;
 		var cs = camera.AddComponent<CameraScript>();
 		cs.prefabRollins = ball.transform;
@@ -156,7 +156,7 @@ public static class Scenes
 		}
 
 		// The lane along +z: floor, then the zones the ball rolls through.
-		Box("Floor", 0, -0.5f, 31.5f, 12, 1, 73);
+		Box("Floor", 0, -0.5f, 39.5f, 12, 1, 89);
 		Zone<SoundCollider>("Sound Collider", 4).dialog = "(voice line)";
 		Zone<StartBowling>("Start Bowling", 8);
 		Zone<StartHighJump>("Start High Jump", 14);
@@ -168,48 +168,48 @@ public static class Scenes
 		Zone<MidwayPoint>("Midway Point", 50).gameObject.AddComponent<Renderer>();
 		Zone<StartBigBowling>("Start Big Bowling", 56);
 		// Two rails 3 apart that only the big ball spans; below them nothing.
-		Box("Rail", -1.5f, -0.5f, 80, 1.2f, 1, 24);
-		Box("Rail", 1.5f, -0.5f, 80, 1.2f, 1, 24);
-		Box("Floor", 0, -0.5f, 96, 12, 1, 8);
-		Zone<StopPowerups>("Stop Powerups", 96);
-		// A gap from 100 to 124 that a moving platform crosses.
-		var platform = Box("Moving Platform", 0, -0.5f, 104, 6, 1, 8);
-		var trigger = Box("Platform Trigger", 0, 1, 104, 6, 2, 8, true, platform.transform);
+		Box("Rail", -1.5f, -0.5f, 94, 1.2f, 1, 20);
+		Box("Rail", 1.5f, -0.5f, 94, 1.2f, 1, 20);
+		Box("Floor", 0, -0.5f, 108, 12, 1, 8);
+		Zone<StopPowerups>("Stop Powerups", 108);
+		// A gap from 112 to 136 that a moving platform crosses.
+		var platform = Box("Moving Platform", 0, -0.5f, 116, 6, 1, 8);
+		var trigger = Box("Platform Trigger", 0, 1, 116, 6, 2, 8, true, platform.transform);
 		trigger.tag = "movingFloor";
 		Sounds(trigger, 1);
 		trigger.AddComponent<MovingPlatform>();
-		for (int i = 0; i < 2; i++) Obj("Platform Light", 2 * i - 1, 2, 104, trigger.transform).AddComponent<Light>();
-		Box("Floor", 0, -0.5f, 192, 12, 1, 136);
+		for (int i = 0; i < 2; i++) Obj("Platform Light", 2 * i - 1, 2, 116, trigger.transform).AddComponent<Light>();
+		Box("Floor", 0, -0.5f, 214, 12, 1, 156);
 
-		var gateway = Obj("Gateway", 4.5f, 1, 130);
+		var gateway = Obj("Gateway", 4.5f, 1, 142);
 		gateway.AddComponent<Light>();
 		Sounds(gateway, 1);
-		var portal = Box("Portal", -4.5f, 1, 130, 2, 2, 2, true);
+		var portal = Box("Portal", -4.5f, 1, 142, 2, 2, 2, true);
 		gateway.AddComponent<GatewayActivator>().portal = portal.transform;
 		portal.AddComponent<ParticleEmitter>();
 		Sounds(portal, 1);
 		var p = portal.AddComponent<Portal>();
 		p.gatewaysNeeded = 1;
-		p.destination = Obj("Portal Exit", 0, 1, 200).transform;
+		p.destination = Obj("Portal Exit", 0, 1, 212).transform;
 		var gd = Obj("Gateway Dialog", 0, 0, 0);
 		Sounds(gd, 3);
 		var dialog = gd.AddComponent<GatewayDialog>();
 		dialog.font = font;
 		dialog.dialog = new[] { "(gateway line 1)", "(gateway line 2)", "(gateway line 3)" };
-		Group("Red Pin Group", "Untagged", null, true, "redpin", 128).gatewayTarget = gateway.transform;
+		Group("Red Pin Group", "Untagged", null, true, "redpin", 140).gatewayTarget = gateway.transform;
 
-		Group("Pins", "Untagged", null, true, "pin", Enumerable.Range(0, 30).Select(i => (0.6f * (i % 3 - 1), 134 + 1.5f * (i / 3))).ToArray());
-		var hidden = Group("Hidden Pins", "Untagged", null, false, "pin", 226, 228, 230);
-		Field("Force Field", 164, false, hidden.transform.parent);
-		Group("Red Group", "redgroup", GameObject.Find("Force Field").transform, true, "pin", 156, 158, 160);
+		Group("Pins", "Untagged", null, true, "pin", Enumerable.Range(0, 30).Select(i => 146 + 1.5f * i).ToArray());
+		var hidden = Group("Hidden Pins", "Untagged", null, false, "pin", 258, 260, 262);
+		Field("Force Field", 202, false, hidden.transform.parent);
+		Group("Red Group", "redgroup", GameObject.Find("Force Field").transform, true, "pin", 194, 196, 198);
 		if (k == 10)
 		{
-			Field("Final Field", 240, true, null);
-			Group("Red Group 2", "redgroup", GameObject.Find("Final Field").transform, true, "pin", 234, 235.5f, 237);
+			Field("Final Field", 271, true, null);
+			Group("Red Group 2", "redgroup", GameObject.Find("Final Field").transform, true, "pin", 266, 267.5f, 269);
 		}
-		Zone<StopBowling>("Stop Bowling", 242);
-		if (k == 10) Group("Czar Pin Group", "Untagged", null, true, "czarpin", 247);
-		else Group("King Pin Group", "Untagged", null, true, "kingpin", 243.5f);
+		Zone<StopBowling>("Stop Bowling", 274);
+		if (k == 10) Group("Czar Pin Group", "Untagged", null, true, "czarpin", 279);
+		else Group("King Pin Group", "Untagged", null, true, "kingpin", 274.6f);
 		return "frame " + k;
 	}
 
@@ -232,22 +232,17 @@ public static class Scenes
 		ff.dialog = "(taunt)";
 	}
 
-	static Pin Group(string name, string tag, Transform field, bool spawned, string pinTag, params float[] z)
+	// A PinGroup and its pins in a row along the lane; returns the last pin.
+	static Pin Group(string name, string tag, Transform field, bool spawned, string pinTag, params float[] at)
 	{
-		return Group(name, tag, field, spawned, pinTag, z.Select(v => (0f, v)).ToArray());
-	}
-
-	// A PinGroup and its pins; returns the last pin.
-	static Pin Group(string name, string tag, Transform field, bool spawned, string pinTag, (float x, float z)[] at)
-	{
-		var g = Obj(name, at[0].x, 0, at[0].z, null, tag);
+		var g = Obj(name, 0, 0, at[0], null, tag);
 		var group = g.AddComponent<PinGroup>();
 		group.spawned = spawned;
 		group.forcefieldTarget = field;
 		Pin pin = null;
-		foreach (var (x, z) in at)
+		foreach (var z in at)
 		{
-			var p = Box(pinTag == "pin" ? "Pin" : name.Replace(" Group", ""), x, 0.6f, z, 0.4f, 1.2f, 0.4f, false, g.transform);
+			var p = Box(pinTag == "pin" ? "Pin" : name.Replace(" Group", ""), 0, 0.6f, z, 0.6f, 1.2f, 0.6f, false, g.transform);
 			p.tag = pinTag;
 			p.AddComponent<Rigidbody>();
 			Sounds(p, 2);

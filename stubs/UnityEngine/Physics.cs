@@ -37,7 +37,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const float gravity = -9.81f, friction = 2f;
+		public const float gravity = -9.81f, friction = 4f;
 		static readonly HashSet<(Rigidbody, Collider)> inside = new HashSet<(Rigidbody, Collider)>();
 		static readonly HashSet<(Rigidbody, Rigidbody)> touching = new HashSet<(Rigidbody, Rigidbody)>();
 
