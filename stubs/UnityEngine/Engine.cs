@@ -26,6 +26,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly HashSet<Renderer> visible = new HashSet<Renderer>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static bool building;
 		static long seq;
 
@@ -55,8 +56,10 @@ namespace UnityEngine
 		internal static void Send(Component c, string message, params object[] args)
 		{
 			if (!c || !c.gameObject.isActive) return;
-			var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(x => x.Name == message && x.GetParameters().Length == args.Length);
+			var key = (c.GetType(), message);
+			if (!messages.TryGetValue(key, out MethodInfo m))
+				messages[key] = m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(x => x.Name == message && x.GetParameters().Length == args.Length);
 			if (m == null) return;
 			try { m.Invoke(c, args); }
 			catch (TargetInvocationException e)
