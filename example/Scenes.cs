@@ -72,7 +72,7 @@ public static class Scenes
 		var camera = Obj("Main Camera", 0, 2, -6);
 		var rollins = Obj("Rollins", -2, 1, 0);
 		var strikes = Obj("Strikes", 0, 1, 2);
-		var lieutenant = Obj("Lieutenant", 6, 1, 0);
+		var lieutenant = Obj("Lieutenant", 18, 1, 0);
 		Look(rollins, strikes);
 		Look(strikes, rollins);
 		Look(lieutenant, rollins);
