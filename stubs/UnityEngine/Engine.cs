@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); toAwake.Clear(); toDestroy.Clear(); visible.Clear();
-			Physics.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.click = null;
+			Physics.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.click = null; GUI.color = Color.white;
 			gameTime = 0; frame = 0; quit = false; Time.timeScale = 1; Application.loadedLevel = 0; pendingLevel = 0;
 			Random.rng = new System.Random(1);
 		}
