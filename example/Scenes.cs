@@ -126,7 +126,7 @@ public static class Scenes
 		r.font = font;
 		r.bigFont = bigFont;
 		r.rollinsIcon = new Texture2D("rollins icon");
-		// The script's default of 1 would barely move the ball; this rolls it at about 5 a second.
+		// The script's default of 1 would barely move the ball; this bowls it at about 5 a second.
 		r.rollForce = 1000;
 		ball.AddComponent<InitialSpawn>().target = spawn.transform;
 		var cs = camera.AddComponent<CameraScript>();
