@@ -182,14 +182,17 @@ public class FrameTests
 	public void KingPinEndsTheFrameAndSavesTheScore()
 	{
 		Start(2);
+		var pins = Get<PinController>("Pin Controller");
+		// Every other pin down, so the king pin makes a full clear.
+		pins.pinsDown = pins.totalPins - 1;
 		BowlFrom(268);
 		Frames(200);
-		Assert.True(Heard("Stop Bowling [0]") && Heard("Pin Controller [0]"));
+		Assert.True(Heard("Stop Bowling [0]") && Heard("Pin Controller [0]") && Heard("Pin Controller [1]"));
 		Assert.False(Ball.isBowling());
 		Frames(300);
 		Assert.True(Shows("Frame Complete!") && Shows("Next Frame"));
 		Assert.True(Heard("Level Controller [0]"));
-		Assert.Equal("1", Get<ScoreController>("Scores").getScore(1));
+		Assert.Equal(pins.totalPins.ToString(), Get<ScoreController>("Scores").getScore(1));
 		Click("Next Frame");
 		Assert.Equal(3, Application.loadedLevel);
 	}
