@@ -82,8 +82,8 @@ public static class Scenes
 		cam.target2 = (slots == 'A' ? strikes : rollins).transform;
 		cam.target3 = lieutenant.transform;
 		Obj("Strikes target", 0, 0, 1);
-		Obj("LookUp", -2, 6, 0);
-		Obj("LookDown", -2, -3, 0);
+		Obj("LookUp", -2, 6, 2);
+		Obj("LookDown", -2, -3, 2);
 		Obj("LookLeft", -6, 1, 0);
 		Obj("LookRight", 2, 1, 0);
 		Obj("Spotlight", -2, 8, 0).AddComponent<Light>().intensity = 0;

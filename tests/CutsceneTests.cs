@@ -43,9 +43,8 @@ public class CutsceneTests
 
 	static bool Faces(Transform who, Transform at)
 	{
-		var to = at.position - who.position;
-		var forward = who.rotation * new Vector3(0, 0, 1);
-		return (forward - to / to.magnitude).magnitude < 0.1f;
+		var d = who.eulerAngles - Quaternion.LookRotation(at.position - who.position).eulerAngles;
+		return new[] { d.x, d.y, d.z }.All(a => System.Math.Abs(System.Math.Round(a / 360) * 360 - a) < 2);
 	}
 
 	[Fact]

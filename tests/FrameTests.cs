@@ -257,7 +257,7 @@ public class FrameTests
 		Frames(200);
 		Assert.False(czar.isKinematic);
 		Do("press up");
-		while (Time.timeScale == 1 && Engine.frame < 2000) Frames(1);
+		for (int i = 0; Time.timeScale == 1 && i < 2000; i++) Frames(1);
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(Heard("Pin Controller [0]"));
 		Frames(150);

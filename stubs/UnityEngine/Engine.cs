@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static Action<string> Log = s => { };
 		public static bool quit;
 		public static int sceneCount = 1;
-		public static int frame;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(MonoBehaviour target, string method, double due, long seq)> invokes = new List<(MonoBehaviour, string, double, long)>();
@@ -35,7 +34,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); toAwake.Clear(); toDestroy.Clear(); visible.Clear();
 			Physics.Clear(); Input.Clear(); GUI.drawn.Clear(); GUI.click = null; GUI.color = Color.white;
-			gameTime = 0; frame = 0; quit = false; Time.timeScale = 1; Application.loadedLevel = 0; pendingLevel = 0;
+			gameTime = 0; quit = false; Time.timeScale = 1; Application.loadedLevel = 0; pendingLevel = 0;
 			Random.rng = new System.Random(1);
 		}
 
@@ -132,7 +131,6 @@ namespace UnityEngine
 			foreach (var o in toDestroy.ToList()) DestroyNow(o);
 			toDestroy.Clear();
 			Input.EndFrame();
-			frame++;
 		}
 
 		static void LoadPending()
