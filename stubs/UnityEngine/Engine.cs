@@ -59,11 +59,16 @@ namespace UnityEngine
 			if (!messages.TryGetValue(key, out MethodInfo m))
 				messages[key] = m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.FirstOrDefault(x => x.Name == message && x.GetParameters().Length == args.Length);
+			Call(c, m, message, args);
+		}
+
+		static void Call(Component c, MethodInfo m, string name, object[] args)
+		{
 			if (m == null) return;
 			try { m.Invoke(c, args); }
 			catch (TargetInvocationException e)
 			{
-				Log("exception in " + c.GetType().Name + "." + message + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+				Log("exception in " + c.GetType().Name + "." + name + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 			}
 		}
 
@@ -91,8 +96,8 @@ namespace UnityEngine
 
 		internal static void DestroyNow(Object o)
 		{
-			var g = o as GameObject ?? (o as Component)?.gameObject;
-			if (o is Component c && !(o is Transform)) { g.components.Remove(c); c.destroyed = true; return; }
+			// The scripts destroy only whole game objects.
+			var g = o as GameObject;
 			if (g == null || g.destroyed) return;
 			foreach (Transform child in g.transform) DestroyNow(child.gameObject);
 			g.destroyed = true;
@@ -158,9 +163,8 @@ namespace UnityEngine
 				var next = due[0];
 				invokes.Remove(next);
 				var m = next.target.GetType().GetMethod(next.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-				if (m == null) { Log("exception: no method " + next.method + " on " + next.target.GetType().Name); continue; }
-				try { m.Invoke(next.target, null); }
-				catch (TargetInvocationException e) { Log("exception in " + next.target.GetType().Name + "." + next.method + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+				if (m == null) Log("exception: no method " + next.method + " on " + next.target.GetType().Name);
+				Call(next.target, m, next.method, null);
 			}
 			foreach (var c in coroutines.Where(c => c.wakeAt <= gameTime + 1e-6).ToList())
 			{
