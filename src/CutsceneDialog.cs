@@ -33,8 +33,8 @@ public class CutsceneDialog : MonoBehaviour {
 	
     public IEnumerator changeText(string text, int time){
 		yield return new WaitForSeconds(time);
-		// Turns "\n" in the text into the platform newline before display.
-		text = text.Replace("\n", System.Environment.NewLine);
+		// Turns a typed "\n" in the text into the platform newline before display.
+		text = text.Replace("\\n", System.Environment.NewLine);
 		currText = text;
 		
 	}

@@ -11,7 +11,7 @@ public class LookAtObject : MonoBehaviour
 	// Use this for initialization
 	public void Start () 
 	{
-		// With no target set, looking stays off, and lookAtOriginal will later set target to null.
+		// With no target set, looking stays off, and lookAtOriginal turns it off again.
 		if (target)
 			originalTarget = target;
 		else 
@@ -41,6 +41,6 @@ public class LookAtObject : MonoBehaviour
 	public void lookAtOriginal()
 	{
 		target = originalTarget;
-		look = true;
+		look = originalTarget != null;
 	}
 }

@@ -127,6 +127,8 @@ public class Pin : MonoBehaviour {
 		// still see it.
 		if (transform.position.y < deadHeight) {
 			setDown();
+			// Destroying the pin cancels makeTimeNormal, so the czar pin ends its slow motion here.
+			if (czarpin) makeTimeNormal();
 			Destroy(gameObject);
 		}
 	}

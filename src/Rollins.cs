@@ -147,10 +147,10 @@ public class Rollins : MonoBehaviour {
 	private void handleEffects(){
 		if(growing){
 			float finalSize = sizeScale*2;
-			// Lerp never quite reaches the target, so growth stops only once x exceeds double the
+			// Lerp never quite reaches the target, so growth stops once x is within 1% of double the
 			// starting scale and is then snapped to it.
 			transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(finalSize,finalSize,finalSize), 1f*Time.deltaTime);
-			if(transform.localScale.x > finalSize){
+			if(transform.localScale.x > finalSize*0.99f){
 				transform.localScale = new Vector3(finalSize,finalSize,finalSize);
 				growing = false;
 			}
@@ -236,10 +236,9 @@ public class Rollins : MonoBehaviour {
 	private bool getJump(){
 		bool value;
 		if(isAndroid){
-			// On Android these read touch 0 directly, so they expect at least one touch to be
-			// present.
-			value = Input.GetTouch(0).phase == TouchPhase.Stationary;
-			if(!value) value = Input.GetTouch(0).phase == TouchPhase.Moved;
+			// On Android these read touch 0 only while a finger is down.
+			value = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Stationary;
+			if(!value) value = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved;
 		}else{
 			value = Input.GetKey ("left shift");
 			if(!value) value = Input.GetKey ("right shift");
@@ -251,7 +250,7 @@ public class Rollins : MonoBehaviour {
 	private bool getJumpDown(){
 		bool value;
 		if(isAndroid)
-			value = Input.GetTouch(0).phase == TouchPhase.Began;
+			value = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began;
 		else{
 			value = Input.GetKeyDown("left shift");
 			if(!value) value = Input.GetKeyDown ("right shift");
@@ -428,6 +427,7 @@ public class Rollins : MonoBehaviour {
 	}
 	
 	private void stopBowlingSounds(){
+		audio.Stop();
 		((AudioSource)GetComponents(typeof(AudioSource))[1]).Stop();
 	}
 	

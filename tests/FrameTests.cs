@@ -43,6 +43,14 @@ public class FrameTests
 		Start(2);
 		Do("press up", "frames 1");
 		Assert.True(Velocity.y > 4.9f && Ball.isBowling());
+
+		// On Android the ball steers with no finger down, and a touch jumps.
+		Start(2, android: true);
+		Do("axis Horizontal 1", "frames 10");
+		Assert.True(Velocity.x > 0);
+		Do("touch", "frames 1");
+		Assert.True(Ball.isBowling() && Velocity.y > 0.9f);
+		Assert.DoesNotContain(Host.log, l => l.StartsWith("exception"));
 	}
 
 	[Fact]
@@ -263,6 +271,13 @@ public class FrameTests
 		Frames(150);
 		Assert.Equal(0.5f, Time.timeScale);
 		Frames(60);
+		Assert.Equal(1, Time.timeScale);
+
+		// A czar pin that drops below its dead height without tipping gives time back too.
+		Start(20);
+		GameObject.FindWithTag("czarpin").transform.position = new Vector3(0, -20, 0);
+		Frames(150);
+		Assert.False(GameObject.FindWithTag("czarpin"));
 		Assert.Equal(1, Time.timeScale);
 	}
 
