@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class PinController : MonoBehaviour
@@ -99,7 +98,7 @@ public class PinController : MonoBehaviour
         if (pinsDown == totalPins) {
             // The second AudioSource plays only on a full clear, so this object needs at least two
             // AudioSources.
-            UnityRuntimeServices.Invoke(GetComponents(typeof(AudioSource))[1], "Play", new object[0], typeof(MonoBehaviour));
+            ((AudioSource)GetComponents(typeof(AudioSource))[1]).Play();
         }
         audio.Play();
         // The name must match endLevel exactly; finishLevel then receives the pin count as it

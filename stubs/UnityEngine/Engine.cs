@@ -207,15 +207,3 @@ namespace UnityEngine
 		public static int width = 1280, height = 720;
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class UnityRuntimeServices
-	{
-		// Calls a method by name on the target, as the script runtime's late-bound calls do.
-		public static object Invoke(object target, string name, object[] args, Type scriptBaseType)
-		{
-			return target.GetType().GetMethod(name, args.Select(a => a.GetType()).ToArray()).Invoke(target, args);
-		}
-	}
-}
