@@ -32,7 +32,7 @@ public class PinController : MonoBehaviour
 
     public int pinsDown;
 
-    public int oneupAmount;
+    public int oneupAmount = 30;
 
     private GameObject levelCont;
 
@@ -41,11 +41,6 @@ public class PinController : MonoBehaviour
     private bool isMenu;
 
     private int menu;
-
-    public PinController()
-    {
-        oneupAmount = 30;
-    }
 
     public virtual void Start()
     {
