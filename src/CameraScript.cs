@@ -27,8 +27,7 @@ public class CameraScript : MonoBehaviour
 			Color tempColor = fadePlane.renderer.material.color;
 			// Adds 0.2 alpha per second, so the plane goes from clear to opaque in about five
 			// seconds.
-			float tempAlpha = fadePlane.renderer.material.color.a + .2f*Time.deltaTime;
-			tempColor.a = tempAlpha;
+			tempColor.a += .2f*Time.deltaTime;
 			fadePlane.renderer.material.color = tempColor;
 		}
 	}
@@ -61,8 +60,7 @@ public class CameraScript : MonoBehaviour
 	public void endFall() {
 		fading = false;
 		Color tempColor = fadePlane.renderer.material.color;
-		float tempAlpha = 0;
-		tempColor.a = tempAlpha;
+		tempColor.a = 0;
 		fadePlane.renderer.material.color = tempColor;
 		Reposition();
 	}

@@ -29,8 +29,7 @@ public class DisplayOverHead : MonoBehaviour
 			Color tempColor = renderer.material.color;
 			// Fades by 0.18 alpha per second from the 0.9 set in showObject, which reaches about 0
 			// in five seconds, the same time as the hide timer.
-			float tempAlpha = renderer.material.color.a - .18f*Time.deltaTime;
-			tempColor.a = tempAlpha;
+			tempColor.a -= .18f*Time.deltaTime;
 			renderer.material.color = tempColor;
 		}
 	}
@@ -38,8 +37,7 @@ public class DisplayOverHead : MonoBehaviour
 	public void showObject() 
 	{
 		Color tempColor = renderer.material.color;
-		float tempAlpha = .9f;
-		tempColor.a = tempAlpha;
+		tempColor.a = .9f;
 		renderer.material.color = tempColor;
 		
 		display = true;
@@ -55,8 +53,7 @@ public class DisplayOverHead : MonoBehaviour
 	public void hideObject() {
 		display = false;
 		Color tempColor = renderer.material.color;
-		float tempAlpha = 0;
-		tempColor.a = tempAlpha;
+		tempColor.a = 0;
 		renderer.material.color = tempColor;
 	}
 }

@@ -15,15 +15,10 @@ public class MidwayPoint : MonoBehaviour
 			// Fires once; later entries leave the checkpoint and player as they are.
 			if (!activated) {
 				((Rollins)other.GetComponent(typeof(Rollins))).becomeMidway();
-				// Each channel is read back and set one at a time, ending with r 0.1, g 0.1, b 1
-				// and alpha left unchanged.
+				// Turns the marker blue: r 0.1, g 0.1, b 1, with alpha left unchanged.
 				Color tempColor = renderer.material.color;
 				tempColor.g = .1f;
-				renderer.material.color = tempColor;
-				tempColor = renderer.material.color;
 				tempColor.b = 1;
-				renderer.material.color = tempColor;
-				tempColor = renderer.material.color;
 				tempColor.r = .1f;
 				renderer.material.color = tempColor;
 				audio.Play();

@@ -138,12 +138,10 @@ public class Pin : MonoBehaviour {
 		if (!down) {
 			if (czarpin) {
 				rigidbody.useGravity = false;
-				Vector3 forward = rigidbody.velocity;
-				forward.z = 15;
-				rigidbody.velocity = forward;
-				Vector3 lift = rigidbody.velocity;
-				lift.y = 0.05f;
-				rigidbody.velocity = lift;
+				Vector3 velocity = rigidbody.velocity;
+				velocity.z = 15;
+				velocity.y = 0.05f;
+				rigidbody.velocity = velocity;
 				// Stores the current time scale so makeTimeNormal can restore it after the
 				// two-second slow motion.
 				timeScale = Time.timeScale;

@@ -29,8 +29,7 @@ public class StrikeX : MonoBehaviour
 			Color tempColor = renderer.material.color;
 			// Same fade as DisplayOverHead: 0.9 alpha fades out over about five seconds, matching
 			// the hide timer.
-			float tempAlpha = renderer.material.color.a - .18f*Time.deltaTime;
-			tempColor.a = tempAlpha;
+			tempColor.a -= .18f*Time.deltaTime;
 			renderer.material.color = tempColor;
 		}
 	}
@@ -38,8 +37,7 @@ public class StrikeX : MonoBehaviour
 	public void showStrike() 
 	{
 		Color tempColor = renderer.material.color;
-		float tempAlpha = .9f;
-		tempColor.a = tempAlpha;
+		tempColor.a = .9f;
 		renderer.material.color = tempColor;
 		
 		display = true;
@@ -54,8 +52,7 @@ public class StrikeX : MonoBehaviour
 	public void hideStrike() {
 		display = false;
 		Color tempColor = renderer.material.color;
-		float tempAlpha = 0;
-		tempColor.a = tempAlpha;
+		tempColor.a = 0;
 		renderer.material.color = tempColor;
 	}
 }
