@@ -24,7 +24,7 @@ public class MovingPlatform : MonoBehaviour {
 
 	public virtual void Start () {
 		prefabRollins = GameObject.Find("Rollins");
-		initialZ = transform.parent.transform.position.z;
+		initialZ = transform.parent.position.z;
 		restart();
 	}
 	
@@ -32,15 +32,15 @@ public class MovingPlatform : MonoBehaviour {
 		if (activated) {
 			// Below a forward speed of 3 the player is treated as stalled, so the platform drives
 			// itself at moveSpeed and sets automove.
-			if (prefabRollins.rigidbody.velocity.z < 3.0d) {
-				transform.parent.transform.position = new Vector3(transform.parent.transform.position.x, transform.parent.transform.position.y, transform.parent.transform.position.z + (moveSpeed * Time.deltaTime));
+			if (prefabRollins.rigidbody.velocity.z < 3.0f) {
+				transform.parent.position = new Vector3(transform.parent.position.x, transform.parent.position.y, transform.parent.position.z + (moveSpeed * Time.deltaTime));
 				automove = true;
-			} else if (prefabRollins.transform.position.z < 0.0d) {
+			} else if (prefabRollins.transform.position.z < 0.0f) {
 				restart();
 			} else {
 				// Moves by the player's z change since the last step, so the platform keeps its
 				// offset from the player instead of snapping to them.
-				transform.parent.transform.position = new Vector3(transform.parent.transform.position.x, transform.parent.transform.position.y, transform.parent.transform.position.z + (prefabRollins.transform.position.z - oldRollinsZ));
+				transform.parent.position = new Vector3(transform.parent.position.x, transform.parent.position.y, transform.parent.position.z + (prefabRollins.transform.position.z - oldRollinsZ));
 				oldRollinsZ = prefabRollins.transform.position.z;
 
 				automove = false;
@@ -53,7 +53,7 @@ public class MovingPlatform : MonoBehaviour {
 				currSpeed += Time.deltaTime * acceleration;
 			}
 		
-			transform.parent.transform.position = new Vector3(transform.parent.transform.position.x, transform.parent.transform.position.y, transform.parent.transform.position.z + (currSpeed * Time.deltaTime));
+			transform.parent.position = new Vector3(transform.parent.position.x, transform.parent.position.y, transform.parent.position.z + (currSpeed * Time.deltaTime));
 			foreach (Transform t in transform) {
 				t.light.intensity += lightAcceleration * Time.deltaTime;
 			}
@@ -90,7 +90,7 @@ public class MovingPlatform : MonoBehaviour {
 	public virtual void restart() {
 		activated = false;
 		turningOn = false;
-		transform.parent.transform.position = new Vector3(transform.parent.transform.position.x, transform.parent.transform.position.y, initialZ);
+		transform.parent.position = new Vector3(transform.parent.position.x, transform.parent.position.y, initialZ);
 		currSpeed = 0;
 		foreach (Transform t in transform) {
 			t.light.intensity = 0;
