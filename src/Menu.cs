@@ -159,7 +159,7 @@ public class Menu : MonoBehaviour
 		((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(new Rect(nativeX/2-210, tempY, 420, 100), "Created by Alex Marlow in Unity 3", GUI.color);
 		
 		GUI.skin.font = font;
-		((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(new Rect(nativeX/2-60, tempY+40, 120, 100), "Voices", GUI.color);;
+		((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(new Rect(nativeX/2-60, tempY+40, 120, 100), "Voices", GUI.color);
 		GUI.skin.font = smallFont;
 		((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(new Rect(nativeX/2-260, tempY+80, 520, 100), "Jamie Marlow...Agent Strikes, Czar Red Pin", GUI.color);
 		((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(new Rect(nativeX/2-260, tempY+110, 520, 100), "Alex Marlow....Detective Rollins, Lieutenant", GUI.color);

@@ -159,7 +159,7 @@ public class Pin : MonoBehaviour {
 			// A red pin opens its gateway and calls oneup only when a gateway target is set.
 			if (redpin && gatewayTarget) {
 				((GatewayActivator)gatewayTarget.GetComponent(typeof(GatewayActivator))).Activate();
-				((Rollins)(GameObject.Find("Rollins")).GetComponent(typeof(Rollins))).oneup();
+				((Rollins)GameObject.Find("Rollins").GetComponent(typeof(Rollins))).oneup();
 			}
 		}
 	}

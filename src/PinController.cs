@@ -62,7 +62,7 @@ public class PinController : MonoBehaviour
             GUI.skin.font = font;
             // GUI.color stays set, so both the icon and the outlined count turn yellow.
             if (pinsDown == totalPins) {
-                GUI.color = (Color.yellow);
+                GUI.color = Color.yellow;
             }
             GUI.Label(new Rect(100, 10, 80, 80), pinIcon);
             ((LevelController)levelCont.GetComponent(typeof(LevelController))).outlineText(

@@ -214,7 +214,7 @@ public class Rollins : MonoBehaviour {
 		}
 		if(getJump() && jumpCount > 0 && !jumpless){
 			Vector3 velocity = rigidbody.velocity;
-			velocity.y += (extraJumpVelocity)*Time.deltaTime;
+			velocity.y += extraJumpVelocity*Time.deltaTime;
 			rigidbody.velocity = velocity;
 		}
 		if(jumpCount > 0){
@@ -353,7 +353,7 @@ public class Rollins : MonoBehaviour {
 	
 	public void beginHighJump(){
 		highJump = true;
-		((PowerupEffect)(GameObject.Find ("Yellow Smoke").GetComponent(typeof(PowerupEffect)))).enableSmoke();
+		((PowerupEffect)GameObject.Find ("Yellow Smoke").GetComponent(typeof(PowerupEffect))).enableSmoke();
 		// Doubling assumes high jump is not already active; endPowerups restores the saved base
 		// values rather than halving.
 		jumpVelocity *= 2;
@@ -362,7 +362,7 @@ public class Rollins : MonoBehaviour {
 	
 	public void beginJumpless(){
 		jumpless = true;
-		((PowerupEffect)(GameObject.Find ("Black Smoke").GetComponent(typeof(PowerupEffect)))).enableSmoke();
+		((PowerupEffect)GameObject.Find ("Black Smoke").GetComponent(typeof(PowerupEffect))).enableSmoke();
 	}
 	
 	public void beginBigBowling(){
@@ -389,11 +389,11 @@ public class Rollins : MonoBehaviour {
 			growing = false;
 		}
 		if(jumpless)
-			((PowerupEffect)(GameObject.Find ("Black Smoke").GetComponent(typeof(PowerupEffect)))).disableSmoke();
+			((PowerupEffect)GameObject.Find ("Black Smoke").GetComponent(typeof(PowerupEffect))).disableSmoke();
 		if(highJump){
 			jumpVelocity = initialJumpVelocity;
 			extraJumpVelocity = initialExtraJumpVelocity;
-			((PowerupEffect)(GameObject.Find ("Yellow Smoke").GetComponent(typeof(PowerupEffect)))).disableSmoke();
+			((PowerupEffect)GameObject.Find ("Yellow Smoke").GetComponent(typeof(PowerupEffect))).disableSmoke();
 		}
 		fastBowl = false;
 		highJump = false;
