@@ -131,17 +131,17 @@ public class Menu : MonoBehaviour
 			// Each frame takes two scenes and the game starts at the odd one: frame 1 loads scene
 			// 1, frame 10 loads scene 19. From frame 11 on, one more is added, so 11 loads 22 and
 			// 12 loads 24.
-			int frameNum = levelNum*2-1;
-			if (frameNum > 20) frameNum += 1;
-			string levels = ((ScoreController)scoreCont.GetComponent(typeof(ScoreController))).getScore(levelNum);
+			int sceneNum = levelNum*2-1;
+			if (sceneNum > 20) sceneNum += 1;
+			string score = ((ScoreController)scoreCont.GetComponent(typeof(ScoreController))).getScore(levelNum);
 			// A score of "0" marks the first unplayed frame: it is still playable, shown as a
 			// yellow "*", and it locks the frames after it.
-			if (levels == "0" && !unlockAllFrames) {
+			if (score == "0" && !unlockAllFrames) {
 				locked = true;
-				levels = "*";
+				score = "*";
 				GUI.color = Color.yellow;
 			}
-			if (GUI.Button(rect, levels)) Application.LoadLevel(frameNum);
+			if (GUI.Button(rect, score)) Application.LoadLevel(sceneNum);
 			// Sets the colour back to white so the yellow does not carry over to later GUI calls.
 			GUI.color = Color.white;
 		}
