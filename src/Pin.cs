@@ -85,15 +85,16 @@ public class Pin : MonoBehaviour {
 	}
 	
 	public virtual void manageMovements() {
-		if ((Random.Range(0.0f, 3.0f) > 2.0f) && !down)
-		if (!kingpin) {
-			Vector3 jump = rigidbody.velocity;
-			jump.y = jumpVelocity;
-			rigidbody.velocity = jump;
-		} else {
-			Vector3 jump = rigidbody.velocity;
-			jump.y = jumpVelocity/2;
-			rigidbody.velocity = jump;
+		if ((Random.Range(0.0f, 3.0f) > 2.0f) && !down) {
+			if (!kingpin) {
+				Vector3 jump = rigidbody.velocity;
+				jump.y = jumpVelocity;
+				rigidbody.velocity = jump;
+			} else {
+				Vector3 jump = rigidbody.velocity;
+				jump.y = jumpVelocity/2;
+				rigidbody.velocity = jump;
+			}
 		} else {
 			Vector3 wobble = rigidbody.velocity;
 			wobble.x = wobbleVelocity;
